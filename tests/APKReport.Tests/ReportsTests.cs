@@ -52,12 +52,7 @@ namespace APKReport.Tests
             return null;
         }
 
-        private static string Spool(string printer)
-        {
-            return File.ReadAllText(Path.Combine(Base, "spool", printer + ".txt"));
-        }
-
-        private static string[] SpoolLines(string printer)
+        private static string[] Spool(string printer)
         {
             return File.ReadAllLines(Path.Combine(Base, "spool", printer + ".txt"));
         }
@@ -92,10 +87,10 @@ namespace APKReport.Tests
 
             reports.CreateDynamicReport(Table(2, 2), new[] { "2000", "3000" });
 
-            string printed = Spool("Balie");
+            string[] printed = Spool("Balie");
             Assert.Equal("", reports.Melding);
-            Assert.Equal(2, printed.Split('\f').Length - 1);
-            Assert.Equal(2, printed.Split(new[] { "Klanten" }, StringSplitOptions.None).Length - 1);
+            Assert.Equal(2, printed.Count(line => line == "\f"));
+            Assert.Equal(2, printed.Count(line => line == "Klanten"));
             Assert.Contains("Garage Jansen | Dorpsstraat 1 | Utrecht | GJ", printed);
             Assert.Contains("r0c0\tr0c1", printed);
             Assert.Contains("r1c0\tr1c1", printed);
@@ -173,8 +168,8 @@ namespace APKReport.Tests
             Assert.Equal(2400, withLogo.Report.ReportDefinition.Sections["Section2"].Height);
             Assert.Equal(titleTop + 120, plain.Report.ReportDefinition.ReportObjects["Titelcol1"].Top);
             Assert.Equal(titleTop + 1600, withLogo.Report.ReportDefinition.ReportObjects["Titelcol1"].Top);
-            Assert.Contains("1234", SpoolLines("Met"));
-            Assert.Contains(new FileInfo(Path.Combine(Base, "pixel.png")).Length.ToString(), SpoolLines("Zonder"));
+            Assert.Contains("1234", Spool("Met"));
+            Assert.Contains(new FileInfo(Path.Combine(Base, "pixel.png")).Length.ToString(), Spool("Zonder"));
         }
 
         [Fact]

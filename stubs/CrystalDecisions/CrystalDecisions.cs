@@ -94,11 +94,9 @@ namespace CrystalDecisions.CrystalReports.Engine
             DataTable data = Database.Tables[0].Data;
             if (data != null)
             {
+                List<ReportObject> details = ObjectsIn("Details").OrderBy(o => o.Left).ToList();
                 foreach (DataRow row in data.Rows)
-                {
-                    var values = ObjectsIn("Details").OrderBy(o => o.Left).Select(o => ValueOf(o, row)).Where(v => v != null);
-                    copy.AppendLine(string.Join("\t", values));
-                }
+                    copy.AppendLine(string.Join("\t", details.Select(o => ValueOf(o, row)).Where(v => v != null)));
             }
             copy.AppendLine("\f");
 

@@ -232,8 +232,7 @@ namespace APKReport
                     br = new System.IO.BinaryReader(fs);
                 }
 
-                byte[] Data = new byte[LBytes + 1];
-                Data = br.ReadBytes(LBytes);
+                byte[] Data = br.ReadBytes(LBytes);
                 MyRow["logo"] = Data;
 
                 dt.Rows.Add(MyRow);
@@ -434,7 +433,6 @@ namespace APKReport
                 (BlobFieldObject)_rpt.ReportDefinition.ReportObjects["Logo"];
             myImageObject.Top = 120;
             var lineObject1 = (LineObject)_rpt.ReportDefinition.ReportObjects["Line1"];
-            var lhoogte = lineObject1.Top;
             // khoogte is how far each title field is pushed down: 120 without a logo and 1600 with
             // one.
             int khoogte = 120;

@@ -248,7 +248,7 @@ namespace APKReport
                     // object named logo, is swallowed so it does not stop the print.
                     if (_rpt.PrintOptions.PaperOrientation == CrystalDecisions.Shared.PaperOrientation.Landscape)
                     {
-                        _rpt.ReportDefinition.ReportObjects["logo"].Left = (int)System.Convert.ToDouble(MyOffset);
+                        _rpt.ReportDefinition.ReportObjects["logo"].Left = (int)MyOffset;
                     }
                 }
                 catch

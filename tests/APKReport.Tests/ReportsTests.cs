@@ -43,15 +43,6 @@ namespace APKReport.Tests
             return dt;
         }
 
-        private static string Formula(ReportDocument report, string name)
-        {
-            var fields = report.DataDefinition.FormulaFields;
-            for (int i = 0; i < fields.Count; i++)
-                if (fields[i].FormulaName == "{@" + name + "}")
-                    return fields[i].Text;
-            return null;
-        }
-
         private static string[] Spool(string printer)
         {
             return File.ReadAllLines(Path.Combine(Base, "spool", printer + ".txt"));
@@ -74,10 +65,10 @@ namespace APKReport.Tests
             Assert.Equal(2095, objects["DataColumn2"].Left);
             Assert.Equal(2995, objects["DataColumn2"].Width);
             Assert.Equal(2095, objects["Titelcol2"].Left);
-            Assert.Equal("\"Kolom 0\"", Formula(reports.Report, "Titelcol1"));
-            Assert.Equal("\"Kolom 2\"", Formula(reports.Report, "Titelcol2"));
-            Assert.Equal("\"Klanten\"", Formula(reports.Report, "Titel"));
-            Assert.Equal("\"Garage Jansen | Dorpsstraat 1 | Utrecht | GJ\"", Formula(reports.Report, "LicentieHouder"));
+            Assert.Equal("\"Kolom 0\"", reports.Report.DataDefinition.FormulaFields["Titelcol1"].Text);
+            Assert.Equal("\"Kolom 2\"", reports.Report.DataDefinition.FormulaFields["Titelcol2"].Text);
+            Assert.Equal("\"Klanten\"", reports.Report.DataDefinition.FormulaFields["Titel"].Text);
+            Assert.Equal("\"Garage Jansen | Dorpsstraat 1 | Utrecht | GJ\"", reports.Report.DataDefinition.FormulaFields["LicentieHouder"].Text);
         }
 
         [Fact]
@@ -149,7 +140,7 @@ namespace APKReport.Tests
 
             reports.CreateDynamicReport(Table(1, 1), new[] { "2000" });
 
-            Assert.Equal("\"Het 'beste' rapport\"", Formula(reports.Report, "Titel"));
+            Assert.Equal("\"Het 'beste' rapport\"", reports.Report.DataDefinition.FormulaFields["Titel"].Text);
         }
 
         [Fact]
